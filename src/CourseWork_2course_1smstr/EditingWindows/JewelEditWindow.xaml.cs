@@ -1,0 +1,65 @@
+using CourseWork_2course_1smstr.Models;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace CourseWork_2course_1smstr.EditingWindows
+{
+    /// <summary>
+    /// Логика взаимодействия для JewelEditWindow.xaml
+    /// </summary>
+
+    public partial class JewelEditWindow : Window
+    {
+        public Jewel Jewel { get; set; }
+        public Data Data = new Data();
+
+
+        public JewelEditWindow()
+        {
+            InitializeComponent();
+            Jewel = new Jewel();
+        }
+
+        public JewelEditWindow(Jewel jewel)
+        {
+            InitializeComponent();
+            Jewel = new Jewel();
+            Jewel.Jewel_id = jewel.Jewel_id;
+            JewelId.Content = "Ювелирное изделие № " + jewel.Jewel_id;
+            JewelName.Text = jewel.Name;
+            JewelWeight.Text = jewel.Weight.ToString();
+            JewelSize.Text = jewel.Size.ToString();
+            JewelPrice.Text = jewel.Price.ToString();
+            foreach (Category category in Data.GetCategories())
+            {
+                ListBoxItem lbi = new ListBoxItem();
+                lbi.Content = category.Name;
+                JewelCategories.Items.Add(lbi);
+            }
+            
+            JewelCategories.SelectedIndex=(int)jewel.Category_id -1;
+
+        }
+
+        private void Button_Click(object sender, RoutedEventArgs e)
+        {
+            Jewel.Name = JewelName.Text;
+            Jewel.Weight = float.Parse(JewelWeight.Text);
+            if (JewelSize.Text != "")
+            {
+                Jewel.Size = float.Parse(JewelSize.Text);
+            }
+            Jewel.Price = float.Parse(JewelPrice.Text);
+            ListBoxItem curCategory = (ListBoxItem)JewelCategories.SelectedItem;
+            int selecedItem = JewelCategories.SelectedIndex;
+            Jewel.Category_id = selecedItem + 1;
+            DialogResult = true;
+        }
+
+        private void Button_Click_1(object sender, RoutedEventArgs e)
+        {
+            DialogResult = false;
+        }
+    }
+    
+}

@@ -1,0 +1,129 @@
+using CourseWork_2course_1smstr.Models;
+using HtmlAgilityPack;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+
+namespace CourseWork_2course_1smstr
+{
+    public class WebSiteParser
+    {
+        public string FindText(string source, string prefix, string suffix)
+        {
+            var begindex = source.IndexOf(prefix, StringComparison.OrdinalIgnoreCase);
+            var endindex = source.IndexOf(suffix, begindex + prefix.Length - 1, StringComparison.OrdinalIgnoreCase);
+            if (begindex >= 0 && endindex >= 0 && endindex > begindex && begindex + prefix.Length <= endindex)
+            {
+                return source.Substring(begindex + prefix.Length, endindex - begindex - prefix.Length);
+            }
+            return string.Empty;
+        }
+
+        public string FindText(string source, int prefixPos, string suffix)
+        {
+            var endindex = source.IndexOf(suffix, prefixPos + 1, StringComparison.OrdinalIgnoreCase);
+
+            return source.Substring(prefixPos, endindex - 1);
+        }
+
+        public string GetPage(string url)
+        {
+            var result = string.Empty;
+            var req = (HttpWebRequest)WebRequest.Create(url);
+            var response = (HttpWebResponse)req.GetResponse();
+            if (response.StatusCode == HttpStatusCode.OK)
+            {
+                var receiveStream = response.GetResponseStream();
+                if (receiveStream != null)
+                {
+                    StreamReader readStream;
+                    if (response.CharacterSet != null)
+                    {
+                        readStream = new StreamReader(receiveStream, Encoding.GetEncoding(response.CharacterSet));
+                    }
+                    else
+                    {
+                        readStream = new StreamReader(receiveStream);
+                    }
+                    result = readStream.ReadToEnd();
+                    readStream.Close();
+                }
+                response.Close();
+            }
+
+            return result;
+        }
+
+        public List<Jewel> Parser()
+        {
+            const string baseUrl = @"https://ukrzoloto.ua/catalog/koltsa";
+            var html = GetPage(baseUrl);
+            var htmlDoc = new HtmlDocument();
+            htmlDoc.LoadHtml(html);
+            var imgNodes = htmlDoc.DocumentNode.SelectNodes("//*[@class='last']");
+
+            var resultQ = imgNodes.Last().InnerText;
+
+            var links = new List<string>();
+            links.AddRange(Enumerable.Range(0, Convert.ToInt32(resultQ) - 2).Select(el => string.Format("{0}/?page={1}", baseUrl, el)).ToList());
+
+            var urls2Parse = new List<string>();
+
+            html = GetPage(links[3]);
+            htmlDoc.LoadHtml(html);
+
+            var prices = new List<string>();
+            prices.AddRange(htmlDoc.DocumentNode.SelectNodes("//*[@class='price__current']").Select(el => el.InnerText).ToList());
+            urls2Parse.AddRange(htmlDoc.DocumentNode.SelectNodes("//*[@class='product-card__content']/a").Select(el => el.Attributes["href"].Value).ToList());
+            var result = new List<Jewel>();
+            for (var i = 0; i < 10; i++)
+            {
+                html = GetPage(urls2Parse[i]);
+                htmlDoc.LoadHtml(html);
+
+                var name = FindText(html, "<h2 class=\"wb-title\">", " Артикул");
+                var articul = FindText(html, " Артикул ", "</h2>");
+                var size = htmlDoc.DocumentNode.SelectSingleNode("//*[@class='size__num']").InnerText;
+                var weight = FindText(html, "<span class=\"selected-weight\">", "</span>");
+                var price = FindText(prices[i], 0, "₴").Replace(" ", "");
+                string weightCompare = "";
+                for (var index = 0; index < weight.Length; index++)
+                {
+                    if (Char.IsNumber(weight[index]) || weight[index] == '.' )
+                    {
+                        weightCompare += weight[index].ToString();
+                    }
+                }
+                string sizeCompare = "";
+                for (var j = 0; j < size.Length; j++)
+                {
+                    if (Char.IsNumber(size[j]))
+                    {
+                        sizeCompare += size[j].ToString();
+                    }
+
+                }
+                Jewel item = new Jewel();
+                item.Name = name;
+                item.Articul = articul;
+                weightCompare = weightCompare.Replace(".", ",");
+                item.Weight = Double.Parse(weightCompare);
+                sizeCompare = sizeCompare.Replace(".", ",");
+                item.Size = Double.Parse(sizeCompare);
+                price = price.Replace(".",",");
+                item.Price = Double.Parse(price);
+                item.Category_id = 1;
+                result.Add(item);
+            }
+
+            return result;
+        }
+
+
+
+
+    }
+}
