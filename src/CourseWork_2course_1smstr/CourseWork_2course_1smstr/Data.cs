@@ -276,7 +276,7 @@ namespace CourseWork_2course_1smstr
         /// <param name="type">Тип документа</param>
         /// <param name="date">Дата создания док-та</param>
         /// <param name="client_id">Идентификатор клиента</param>
-        public void CreateDocument(string type, DateTime date, int? client_id)
+        public void CreateDocument(string type, DateTime date, int? client_id = null)
         {
             using (DataContext dc = new DataContext())
             {
