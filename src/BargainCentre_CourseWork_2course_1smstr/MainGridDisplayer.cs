@@ -1833,7 +1833,7 @@ namespace CourseWork_2course_1smstr
                     if (changeJewel.ShowDialog() == true)
                     {
                         jewel = changeJewel.Jewel;
-                        this.Data.SaveJewel(jewel.Jewel_id, jewel.Name, jewel.Articul, jewel.Weight,
+                        this.Data.SaveJewel(jewel.Jewel_id, jewel.Articul, jewel.Name, jewel.Weight,
                             jewel.Size, jewel.Price,
                             (int)jewel.Category_id);
                     }

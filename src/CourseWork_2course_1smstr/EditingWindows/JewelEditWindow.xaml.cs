@@ -18,6 +18,7 @@ namespace CourseWork_2course_1smstr.EditingWindows
         {
             InitializeComponent();
             Jewel = new Jewel();
+            FillCategories();
         }
 
         public JewelEditWindow(Jewel jewel)
@@ -30,15 +31,21 @@ namespace CourseWork_2course_1smstr.EditingWindows
             JewelWeight.Text = jewel.Weight.ToString();
             JewelSize.Text = jewel.Size.ToString();
             JewelPrice.Text = jewel.Price.ToString();
+            Jewel.Articul = jewel.Articul;
+            FillCategories();
+            
+            JewelCategories.SelectedIndex=(int)jewel.Category_id -1;
+
+        }
+
+        private void FillCategories()
+        {
             foreach (Category category in Data.GetCategories())
             {
                 ListBoxItem lbi = new ListBoxItem();
                 lbi.Content = category.Name;
                 JewelCategories.Items.Add(lbi);
             }
-            
-            JewelCategories.SelectedIndex=(int)jewel.Category_id -1;
-
         }
 
         private void Button_Click(object sender, RoutedEventArgs e)
