@@ -2,6 +2,7 @@ using CourseWork_2course_1smstr.Models;
 using HtmlAgilityPack;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -59,7 +60,7 @@ namespace CourseWork_2course_1smstr
 
         public List<Jewel> Parser()
         {
-            const string baseUrl = @"https://ukrzoloto.ua/catalog/koltsa";
+            string baseUrl = ConfigurationManager.AppSettings["CatalogUrl"];
             var html = GetPage(baseUrl);
             var htmlDoc = new HtmlDocument();
             htmlDoc.LoadHtml(html);
