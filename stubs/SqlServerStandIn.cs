@@ -42,8 +42,6 @@ namespace SqlServerStandIn
         public static readonly StandInFactory Instance = new StandInFactory();
 
         public override DbConnection CreateConnection() => new StandInConnection();
-        public override DbCommand CreateCommand() => new StandInCommand();
-        public override DbParameter CreateParameter() => new SqliteParameter();
     }
 
     public class StandInServices : DbProviderServices
@@ -249,11 +247,7 @@ namespace SqlServerStandIn
             return value is long number ? (object)checked((int)number) : value;
         }
 
-        public override Type GetFieldType(int ordinal)
-        {
-            Type type = inner.GetFieldType(ordinal);
-            return IsDateTime(ordinal) ? typeof(DateTime) : type == typeof(long) ? typeof(int) : type;
-        }
+        public override Type GetFieldType(int ordinal) => inner.GetFieldType(ordinal);
 
         private bool IsDateTime(int ordinal)
             => inner.GetDataTypeName(ordinal).IndexOf("datetime", StringComparison.OrdinalIgnoreCase) >= 0;
