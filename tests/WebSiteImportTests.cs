@@ -50,5 +50,15 @@ namespace CourseWork_2course_1smstr.Tests
             Assert.Equal(pageThree.Select(r => r.Price), saved.Select(j => j.Price));
             Assert.All(saved, j => Assert.Equal(1, j.Category_id));
         }
+
+        [Fact]
+        public void FindText_TakesTheTextBetweenOrNothing()
+        {
+            WebSiteParser parser = new WebSiteParser();
+
+            Assert.Equal("Кольцо", parser.FindText("<h2 class=\"wb-title\">Кольцо Артикул 12</h2>", "<h2 class=\"wb-title\">", " Артикул"));
+            Assert.Equal(string.Empty, parser.FindText("<h2>Кольцо</h2>", "<h3>", "</h3>"));
+            Assert.Equal(string.Empty, parser.FindText("<h2>Кольцо", "<h2>", "</h2>"));
+        }
     }
 }
