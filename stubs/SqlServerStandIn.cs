@@ -48,7 +48,10 @@ namespace SqlServerStandIn
     {
         public static readonly StandInServices Instance = new StandInServices();
 
-        protected override string GetDbProviderManifestToken(DbConnection connection) => "2012";
+        /// <summary>The SQL Server version whose T-SQL SqlProviderServices writes.</summary>
+        private const string ManifestToken = "2012";
+
+        protected override string GetDbProviderManifestToken(DbConnection connection) => ManifestToken;
 
         protected override DbProviderManifest GetDbProviderManifest(string manifestToken)
             => SqlProviderServices.Instance.GetProviderManifest(manifestToken);
@@ -73,13 +76,14 @@ namespace SqlServerStandIn
             using (StandInConnection database = new StandInConnection(connection.ConnectionString))
             {
                 database.Open();
-                foreach (string statement in DbCreateDatabaseScript("2012", storeItemCollection).Split(';'))
+                foreach (string statement in DbCreateDatabaseScript(ManifestToken, storeItemCollection).Split(';'))
                 {
-                    if (statement.Trim().Length == 0 || statement.Trim().StartsWith("alter table", StringComparison.OrdinalIgnoreCase))
+                    string sql = statement.Trim();
+                    if (sql.Length == 0 || sql.StartsWith("alter table", StringComparison.OrdinalIgnoreCase))
                         continue;
                     using (DbCommand command = database.CreateCommand())
                     {
-                        command.CommandText = statement;
+                        command.CommandText = sql;
                         command.ExecuteNonQuery();
                     }
                 }
