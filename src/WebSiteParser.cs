@@ -101,7 +101,7 @@ namespace CourseWork_2course_1smstr
                 string sizeCompare = "";
                 for (var j = 0; j < size.Length; j++)
                 {
-                    if (Char.IsNumber(size[j]))
+                    if (Char.IsNumber(size[j]) || size[j] == '.')
                     {
                         sizeCompare += size[j].ToString();
                     }

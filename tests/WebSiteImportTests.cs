@@ -17,7 +17,7 @@ namespace CourseWork_2course_1smstr.Tests
                 Name = "Золотое кольцо " + i,
                 Articul = "K" + (1000 + i),
                 Weight = 1.5 + i % 7 * 0.5,
-                Size = 15 + i % 5,
+                Size = 15 + i % 5 * 0.5,
                 Price = 2000 + 125.5 * i
             }).ToList();
             CultureInfo culture = CultureInfo.CurrentCulture;
