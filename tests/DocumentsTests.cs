@@ -49,13 +49,18 @@ namespace CourseWork_2course_1smstr.Tests
         {
             int client = NewClient("Петров");
             int document = NewDocument(new DateTime(2026, 1, 1));
+            int withoutClient = NewDocument(new DateTime(2026, 1, 1));
 
             Data.SaveDocument(document, "закупка", new DateTime(2026, 2, 2), client);
+            Data.SaveDocument(withoutClient, "продажа", new DateTime(2026, 3, 3), null);
 
             Document saved = Data.GetDocumentOwner(document);
             Assert.Equal("закупка", saved.Type);
             Assert.Equal(new DateTime(2026, 2, 2), saved.Date);
             Assert.Equal("Петров", saved.Client.Full_name);
+            Document savedWithoutClient = Data.GetDocumentOwner(withoutClient);
+            Assert.Equal(new DateTime(2026, 3, 3), savedWithoutClient.Date);
+            Assert.Null(savedWithoutClient.Client_id);
         }
 
         [Fact]

@@ -1806,7 +1806,7 @@ namespace CourseWork_2course_1smstr
                     if (changeDocument.ShowDialog() == true)
                     {
                         document = changeDocument.Document;
-                        this.Data.SaveDocument(document.Document_id, document.Type, document.Date, (int)document.Client_id);
+                        this.Data.SaveDocument(document.Document_id, document.Type, document.Date, document.Client_id);
                     }
                     DisplayData(this.Data.GetDocuments(document.Type ?? "продажа", "asc", "Номер"));
 

@@ -360,7 +360,7 @@ namespace CourseWork_2course_1smstr
         /// <param name="type">Тип док-та</param>
         /// <param name="date">Дата создания док-та</param>
         /// <param name="client_id">Идентификатор клиента</param>
-        public void SaveDocument(int docId, string type, DateTime date, int client_id)
+        public void SaveDocument(int docId, string type, DateTime date, int? client_id)
         {
             using (DataContext dc = new DataContext())
             {
