@@ -111,6 +111,7 @@ namespace CourseWork_2course_1smstr
 		{
 			switch (workMode)
 			{
+				case WorkMode.Buy:
 				case WorkMode.Sell:
 				{
 					var dialog = new DocumentEditWindow();
