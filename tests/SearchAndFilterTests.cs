@@ -72,6 +72,8 @@ namespace CourseWork_2course_1smstr.Tests
             Assert.Equal(new[] { middle }, Data.FilterJewelsByPriceAndWeight(1000, 2000, 2, 5).Select(j => j.Jewel_id));
             Assert.Equal(new[] { middle, heavy }, Data.FilterJewelsByPriceAndWeight(1000, 0, 0, 0).Select(j => j.Jewel_id).OrderBy(id => id));
             Assert.Equal(new[] { light, middle }, Data.FilterJewelsByPriceAndWeight(0, 0, 0, 3).Select(j => j.Jewel_id).OrderBy(id => id));
+            Assert.Equal(new[] { middle, heavy }, Data.FilterJewelsByPriceAndWeight(1000).Select(j => j.Jewel_id).OrderBy(id => id));
+            Assert.Equal(new[] { light, middle, heavy }, Data.FilterJewelsByPriceAndWeight(0, 0, 0, 0).Select(j => j.Jewel_id).OrderBy(id => id));
             Jewel found = Data.FilterJewelsByPriceAndWeight(0, 600, 0, 0).Single();
             Assert.Equal("Лёгкое", found.Name);
             Assert.Equal(1.5, found.Weight);

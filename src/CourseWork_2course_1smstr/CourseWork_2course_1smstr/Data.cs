@@ -631,31 +631,36 @@ namespace CourseWork_2course_1smstr
                 string sql = $"SELECT * FROM Jewels WHERE";
                 List<object> parameters = new List<object>();
 
-                if (p1 != 0)
+                if (p1 != null && p1 != 0)
                 {
                     sql += " AND Price >= @p1";
                     parameters.Add(new SqlParameter("@p1", (object)p1 ?? DBNull.Value));
                 }
-                if (p2 != 0)
+                if (p2 != null && p2 != 0)
                 {
                     sql += " AND Price <= @p2";
                     parameters.Add(new SqlParameter("@p2", (object)p2 ?? DBNull.Value));
                 }
-                if (w1 != 0)
+                if (w1 != null && w1 != 0)
                 {
                     sql += " AND Weight >= @w1";
                     parameters.Add(new SqlParameter("@w1", (object)w1 ?? DBNull.Value));
                 }
-                if (w2 != 0)
+                if (w2 != null && w2 != 0)
                 {
                     sql += " AND Weight <= @w2";
                     parameters.Add(new SqlParameter("@w2", (object)w2 ?? DBNull.Value));
                 }
 
                 int index = sql.IndexOf(" AND");
-                string before = sql.Substring(0, index);
-                string after = sql.Substring(index + 4);
-                sql = before + after;
+                if (index >= 0)
+                {
+                    string before = sql.Substring(0, index);
+                    string after = sql.Substring(index + 4);
+                    sql = before + after;
+                }
+                else
+                    sql = sql.Substring(0, sql.IndexOf(" WHERE"));
 
                 return dc.Database.SqlQuery<Jewel>(sql, parameters.ToArray()).ToList();
             }
