@@ -828,6 +828,7 @@ namespace CourseWork_2course_1smstr
                     {
                         count++;
                         dc.Jewels.Add(j);
+                        jewels.Add(j);
                     }
                 }
                 dc.SaveChanges();
