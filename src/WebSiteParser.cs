@@ -3,6 +3,7 @@ using HtmlAgilityPack;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -12,6 +13,9 @@ namespace CourseWork_2course_1smstr
 {
     public class WebSiteParser
     {
+        // the numbers below are written with a decimal comma before they are parsed
+        private static readonly CultureInfo RussianNumbers = CultureInfo.GetCultureInfo("ru-RU");
+
         public string FindText(string source, string prefix, string suffix)
         {
             var begindex = source.IndexOf(prefix, StringComparison.OrdinalIgnoreCase);
@@ -26,8 +30,9 @@ namespace CourseWork_2course_1smstr
         public string FindText(string source, int prefixPos, string suffix)
         {
             var endindex = source.IndexOf(suffix, prefixPos + 1, StringComparison.OrdinalIgnoreCase);
-
-            return source.Substring(prefixPos, endindex - 1);
+            if (endindex < 0)
+                return source.Substring(prefixPos);
+            return source.Substring(prefixPos, endindex - prefixPos);
         }
 
         public string GetPage(string url)
@@ -87,7 +92,7 @@ namespace CourseWork_2course_1smstr
 
                 var name = FindText(html, "<h2 class=\"wb-title\">", " Артикул");
                 var articul = FindText(html, " Артикул ", "</h2>");
-                var size = htmlDoc.DocumentNode.SelectSingleNode("//*[@class='size__num']").InnerText;
+                var size = htmlDoc.DocumentNode.SelectSingleNode("//*[@class='size__num']")?.InnerText ?? "";
                 var weight = FindText(html, "<span class=\"selected-weight\">", "</span>");
                 var price = FindText(prices[i], 0, "₴").Replace(" ", "");
                 string weightCompare = "";
@@ -111,11 +116,11 @@ namespace CourseWork_2course_1smstr
                 item.Name = name;
                 item.Articul = articul;
                 weightCompare = weightCompare.Replace(".", ",");
-                item.Weight = Double.Parse(weightCompare);
+                item.Weight = Double.Parse(weightCompare, RussianNumbers);
                 sizeCompare = sizeCompare.Replace(".", ",");
-                item.Size = Double.Parse(sizeCompare);
+                item.Size = sizeCompare == "" ? (double?)null : Double.Parse(sizeCompare, RussianNumbers);
                 price = price.Replace(".",",");
-                item.Price = Double.Parse(price);
+                item.Price = Double.Parse(price, RussianNumbers);
                 item.Category_id = 1;
                 result.Add(item);
             }

@@ -97,7 +97,7 @@ namespace ShopSiteStandIn
         {
             return "<html><body>"
                 + $"<h2 class=\"wb-title\">{HttpUtility.HtmlEncode(ring.Name)} Артикул {HttpUtility.HtmlEncode(ring.Articul)}</h2>"
-                + $"<div class=\"sizes\"><span class=\"size__num\">{ring.Size?.ToString(CultureInfo.InvariantCulture)}</span></div>"
+                + (ring.Size == null ? "" : $"<div class=\"sizes\"><span class=\"size__num\">{ring.Size.Value.ToString(CultureInfo.InvariantCulture)}</span></div>")
                 + $"<div class=\"weight\">Вес: <span class=\"selected-weight\">{ring.Weight.ToString(CultureInfo.InvariantCulture)} г</span></div>"
                 + "</body></html>";
         }

@@ -9,19 +9,21 @@ namespace CourseWork_2course_1smstr.Tests
 {
     public class WebSiteImportTests : FreshDatabase
     {
-        [Fact]
-        public void ParserSaver_ImportsTenRingsFromPageThree_AndNoneTwice()
+        [Theory]
+        [InlineData("ru-RU")]
+        [InlineData("en-US")]
+        public void ParserSaver_ImportsTenRingsFromPageThree_AndNoneTwice(string cultureName)
         {
             var rings = Enumerable.Range(0, 60).Select(i => new Jewel
             {
                 Name = "Золотое кольцо " + i,
                 Articul = "K" + (1000 + i),
                 Weight = 1.5 + i % 7 * 0.5,
-                Size = 15 + i % 5 * 0.5,
+                Size = i == 25 ? (double?)null : 15 + i % 5 * 0.5,
                 Price = 2000 + 125.5 * i
             }).ToList();
             CultureInfo culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("ru-RU");
+            CultureInfo.CurrentCulture = new CultureInfo(cultureName);
             try
             {
                 using (ShopSite site = new ShopSite(rings))
