@@ -82,11 +82,11 @@ namespace CourseWork_2course_1smstr
             Label rowHeaderAction = new Label();
 
             rowHeaderNumber.Content = "№";
-            rowHeaderName.Content = "Имя клиента";
-            rowHeaderAddress.Content = "Адрес";
-            rowHeaderPhone.Content = "Номер телефона";
-            rowHeaderStatus.Content = "Статус";
-            rowHeaderAction.Content = "Действие";
+            rowHeaderName.Content = "Название";
+            rowHeaderAddress.Content = "Цена";
+            rowHeaderPhone.Content = "Количество";
+            rowHeaderStatus.Content = "Сумма";
+            rowHeaderAction.Content = "";
             rowHeaderAction.HorizontalAlignment = HorizontalAlignment.Center;
 
             Grid.SetRow(rowHeaderNumber, 0);
@@ -225,9 +225,9 @@ namespace CourseWork_2course_1smstr
             rowHeaderNumber.Content = "№";
             rowHeaderName.Content = "Имя клиента";
             rowHeaderAddress.Content = "Адрес";
-            rowHeaderPhone.Content = "Номер телефона";
-            rowHeaderStatus.Content = "Статус";
-            rowHeaderAction.Content = "Действие";
+            rowHeaderPhone.Content = "Изделие";
+            rowHeaderStatus.Content = "Количество";
+            rowHeaderAction.Content = "";
             rowHeaderAction.HorizontalAlignment = HorizontalAlignment.Center;
 
             Grid.SetRow(rowHeaderNumber, 0);
@@ -362,11 +362,11 @@ namespace CourseWork_2course_1smstr
             Label rowHeaderAction = new Label();
 
             rowHeaderNumber.Content = "№";
-            rowHeaderName.Content = "Имя клиента";
-            rowHeaderAddress.Content = "Адрес";
-            rowHeaderPhone.Content = "Номер телефона";
-            rowHeaderStatus.Content = "Статус";
-            rowHeaderAction.Content = "Действие";
+            rowHeaderName.Content = "Категория";
+            rowHeaderAddress.Content = "Количество";
+            rowHeaderPhone.Content = "";
+            rowHeaderStatus.Content = "";
+            rowHeaderAction.Content = "";
             rowHeaderAction.HorizontalAlignment = HorizontalAlignment.Center;
 
             Grid.SetRow(rowHeaderNumber, 0);
@@ -503,8 +503,8 @@ namespace CourseWork_2course_1smstr
             rowHeaderName.Content = "Имя клиента";
             rowHeaderAddress.Content = "Адрес";
             rowHeaderPhone.Content = "Номер телефона";
-            rowHeaderStatus.Content = "Статус";
-            rowHeaderAction.Content = "Действие";
+            rowHeaderStatus.Content = "Сумма";
+            rowHeaderAction.Content = "";
             rowHeaderAction.HorizontalAlignment = HorizontalAlignment.Center;
 
             Grid.SetRow(rowHeaderNumber, 0);
@@ -639,11 +639,11 @@ namespace CourseWork_2course_1smstr
             Label rowHeaderAction = new Label();
 
             rowHeaderNumber.Content = "№";
-            rowHeaderName.Content = "Имя клиента";
-            rowHeaderAddress.Content = "Адрес";
-            rowHeaderPhone.Content = "Номер телефона";
-            rowHeaderStatus.Content = "Статус";
-            rowHeaderAction.Content = "Действие";
+            rowHeaderName.Content = "Название";
+            rowHeaderAddress.Content = "Вес";
+            rowHeaderPhone.Content = "Размер";
+            rowHeaderStatus.Content = "Цена";
+            rowHeaderAction.Content = "";
             rowHeaderAction.HorizontalAlignment = HorizontalAlignment.Center;
 
             Grid.SetRow(rowHeaderNumber, 0);
