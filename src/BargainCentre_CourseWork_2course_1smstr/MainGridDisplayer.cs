@@ -1773,7 +1773,7 @@ namespace CourseWork_2course_1smstr
                 {
                     int.TryParse(wasClicked.Name.Substring(2), out int id);
                     this.Data.DeleteDocument(id);
-                    DisplayData(this.Data.GetDocuments("продажа", "asc", "Номер"));
+                    DisplayData(this.Data.GetDocuments(MainWindow.workMode == WorkMode.Buy ? "закупка" : "продажа", "asc", "Номер"));
                 }
                 else if (wasPressed == "c")
                 {
@@ -1802,7 +1802,7 @@ namespace CourseWork_2course_1smstr
 
 
                     DocumentEditWindow changeDocument = new DocumentEditWindow(this.Data.GetDocument(id));
-                    Document document = new Document();
+                    Document document = changeDocument.Document;
                     if (changeDocument.ShowDialog() == true)
                     {
                         document = changeDocument.Document;

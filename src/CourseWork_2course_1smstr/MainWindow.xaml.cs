@@ -122,7 +122,7 @@ namespace CourseWork_2course_1smstr
 						Data.CreateDocument(document.Type, document.Date, document.Client_id);
 					}
 					var jewelComboBoxItem = (ListBoxItem)SortFieldCB.SelectedItem;
-					MainGridDisplayer.DisplayData(Data.GetDocuments(document.Type ?? "продажа", 
+					MainGridDisplayer.DisplayData(Data.GetDocuments(document.Type ?? (workMode == WorkMode.Buy ? "закупка" : "продажа"), 
 						sortType,jewelComboBoxItem.Content.ToString()));
 					break;
 				}
