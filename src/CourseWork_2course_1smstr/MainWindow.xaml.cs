@@ -99,6 +99,8 @@ namespace CourseWork_2course_1smstr
 			SecondaryGridDisplayer.ClearData();
 			workMode = WorkMode.Buy;
 			CurrentWorkSpace.Content = ConvertWorkMode(workMode);
+			NewSellBtn.Visibility = Visibility.Hidden;
+			BtnAddToList.Visibility = Visibility.Visible;
 			FillSortComboBox("Номер", "Дата");
 			var comboBoxItem = (ListBoxItem)SortFieldCB.SelectedItem;
 			MainGridDisplayer.DisplayData(Data.GetDocuments("закупка",sortType,comboBoxItem.Content.ToString()));
