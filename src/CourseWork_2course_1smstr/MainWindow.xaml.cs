@@ -428,9 +428,7 @@ namespace CourseWork_2course_1smstr
 			WebSiteParser webSiteParser = new WebSiteParser();
 			int addedEntries = Data.ParserSaver(webSiteParser.Parser());
 			MessageBox.Show($"Добавлено {addedEntries} записей.","Добавление записей");
-			var comboBoxItem = (ListBoxItem)SortFieldCB.SelectedItem;
-			MainGridDisplayer.DisplayData(Data.GetJewels(sortType,comboBoxItem.Content.ToString()),"editing");
-			CurrentWorkSpace.Content = "Ювелирные изделия";
+			JewelsDisplayBtn_Click(sender, e);
 		}
 
 		private void UseFilterBtn_Click(object sender, RoutedEventArgs e)
