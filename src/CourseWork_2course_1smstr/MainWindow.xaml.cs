@@ -630,10 +630,11 @@ namespace CourseWork_2course_1smstr
 		{
             if (IsSortedDesc)
             {
-				sortType = "none";
+				sortType = "asc";
 				IsSortedDesc = false;
 				SortDesc.Background = Brushes.LightGray;
-
+				IsSortedAsc = true;
+				SortAsc.Content = "Возрастание";
 
 			}
             else
@@ -643,11 +644,12 @@ namespace CourseWork_2course_1smstr
 				SortDesc.Background = Brushes.LightBlue;
 				IsSortedAsc = false;
 				SortAsc.Background = Brushes.LightGray;
-
+				SortAsc.Content = "Убывание";
 
 
 
 			}
+			Handle();
 		}
 
         private void SortFieldCB_SelectionChanged(object sender, SelectionChangedEventArgs e)
