@@ -50,6 +50,12 @@ namespace CourseWork_2course_1smstr.EditingWindows
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
+            if (!float.TryParse(JewelWeight.Text, out _) || !float.TryParse(JewelPrice.Text, out _)
+                || (JewelSize.Text != "" && !float.TryParse(JewelSize.Text, out _)) || JewelCategories.SelectedIndex < 0)
+            {
+                MessageBox.Show("Укажите вес, цену и категорию; вес, размер и цена — числа.");
+                return;
+            }
             Jewel.Name = JewelName.Text;
             Jewel.Weight = float.Parse(JewelWeight.Text);
             if (JewelSize.Text != "")
