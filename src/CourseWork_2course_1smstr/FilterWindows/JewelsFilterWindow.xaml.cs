@@ -35,6 +35,14 @@ namespace CourseWork_2course_1smstr.FilterWindows
         }
         private void Button_Click(object sender, RoutedEventArgs e)
         {
+            foreach (TextBox textBox in new[] { PriceFromTB, PriceToTB, WeightFromTB, WeightToTB })
+            {
+                if (textBox.Text != "" && !double.TryParse(textBox.Text, out _))
+                {
+                    MessageBox.Show("Цена и вес — числа; пустое поле не ограничивает выбор.");
+                    return;
+                }
+            }
             if (PriceFromTB.Text!="")
             {
                 PriceFrom = double.Parse(PriceFromTB.Text);
