@@ -50,19 +50,19 @@ namespace CourseWork_2course_1smstr.EditingWindows
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            if (!float.TryParse(JewelWeight.Text, out _) || !float.TryParse(JewelPrice.Text, out _)
-                || (JewelSize.Text != "" && !float.TryParse(JewelSize.Text, out _)) || JewelCategories.SelectedIndex < 0)
+            if (!double.TryParse(JewelWeight.Text, out _) || !double.TryParse(JewelPrice.Text, out _)
+                || (JewelSize.Text != "" && !double.TryParse(JewelSize.Text, out _)) || JewelCategories.SelectedIndex < 0)
             {
                 MessageBox.Show("Укажите вес, цену и категорию; вес, размер и цена — числа.");
                 return;
             }
             Jewel.Name = JewelName.Text;
-            Jewel.Weight = float.Parse(JewelWeight.Text);
+            Jewel.Weight = double.Parse(JewelWeight.Text);
             if (JewelSize.Text != "")
             {
-                Jewel.Size = float.Parse(JewelSize.Text);
+                Jewel.Size = double.Parse(JewelSize.Text);
             }
-            Jewel.Price = float.Parse(JewelPrice.Text);
+            Jewel.Price = double.Parse(JewelPrice.Text);
             ListBoxItem curCategory = (ListBoxItem)JewelCategories.SelectedItem;
             int selecedItem = JewelCategories.SelectedIndex;
             Jewel.Category_id = selecedItem + 1;
