@@ -69,7 +69,7 @@ namespace CourseWork_2course_1smstr
             ColumnDefinition c6 = new ColumnDefinition();
             c6.Width = new GridLength(1, GridUnitType.Star);
             ColumnDefinition c7 = new ColumnDefinition();
-            c6.Width = new GridLength(1, GridUnitType.Star);
+            c7.Width = new GridLength(1, GridUnitType.Star);
             RowDefinition r = new RowDefinition();
             r.Height = new GridLength(1, GridUnitType.Star);
             grid.RowDefinitions.Add(r);
@@ -81,50 +81,50 @@ namespace CourseWork_2course_1smstr
             grid.ColumnDefinitions.Add(c6);
             grid.ColumnDefinitions.Add(c7);
 
+            Label idLabel = new Label();
+            Label nameLabel = new Label();
             Label countLabel = new Label();
-            Label label1 = new Label();
-            Label label2 = new Label();
-            Label label3 = new Label();
-            countLabel.Content = item.Jewel_id;
-            label1.Content = item.Name;
-            label2.Content = count.ToString();
-            label3.Content = item.Price;
+            Label priceLabel = new Label();
+            idLabel.Content = item.Jewel_id;
+            nameLabel.Content = item.Name;
+            countLabel.Content = count.ToString();
+            priceLabel.Content = item.Price;
 
-            Button button1 = new Button();
-            button1.Content = "+";
-            button1.Name = "plus" + item.Jewel_id.ToString();
-            button1.Click += this.AddQuantityBtn_Click;
-            Button button2 = new Button();
-            button2.Content = "-";
-            button2.Name = "minu" + item.Jewel_id.ToString();
-            button2.Click += ReduceQuantityBtn_Click;
-            Button button3 = new Button();
-            button3.Content = "x";
-            button3.Name = "x" + item.Jewel_id;
-            button3.Click += DeleteItemFromListBtn_Click;
+            Button plusButton = new Button();
+            plusButton.Content = "+";
+            plusButton.Name = "plus" + item.Jewel_id.ToString();
+            plusButton.Click += this.AddQuantityBtn_Click;
+            Button minusButton = new Button();
+            minusButton.Content = "-";
+            minusButton.Name = "minu" + item.Jewel_id.ToString();
+            minusButton.Click += ReduceQuantityBtn_Click;
+            Button deleteButton = new Button();
+            deleteButton.Content = "x";
+            deleteButton.Name = "x" + item.Jewel_id;
+            deleteButton.Click += DeleteItemFromListBtn_Click;
 
 
+            Grid.SetRow(idLabel, 0);
+            Grid.SetRow(nameLabel, 0);
             Grid.SetRow(countLabel, 0);
-            Grid.SetRow(label1, 0);
-            Grid.SetRow(label2, 0);
-            Grid.SetRow(label3, 0);
-            Grid.SetRow(button3, 0);
-            Grid.SetRow(button1, 0);
-            Grid.SetRow(button2, 0);
-            Grid.SetColumn(countLabel, 0);
-            Grid.SetColumn(label1, 1);
-            Grid.SetColumn(label2, 2);
-            Grid.SetColumn(label3, 3);
-            Grid.SetColumn(button1, 4);
-            Grid.SetColumn(button2, 5);
-            Grid.SetColumn(button3, 6);
+            Grid.SetRow(priceLabel, 0);
+            Grid.SetRow(deleteButton, 0);
+            Grid.SetRow(plusButton, 0);
+            Grid.SetRow(minusButton, 0);
+            Grid.SetColumn(idLabel, 0);
+            Grid.SetColumn(nameLabel, 1);
+            Grid.SetColumn(countLabel, 2);
+            Grid.SetColumn(priceLabel, 3);
+            Grid.SetColumn(plusButton, 4);
+            Grid.SetColumn(minusButton, 5);
+            Grid.SetColumn(deleteButton, 6);
+            grid.Children.Add(idLabel);
+            grid.Children.Add(nameLabel);
             grid.Children.Add(countLabel);
-            grid.Children.Add(label1);
-            grid.Children.Add(label2);
-            grid.Children.Add(label3);
-            grid.Children.Add(button1);
-            grid.Children.Add(button2);
-            grid.Children.Add(button3);
+            grid.Children.Add(priceLabel);
+            grid.Children.Add(plusButton);
+            grid.Children.Add(minusButton);
+            grid.Children.Add(deleteButton);
             selectedJewels.Add(grid);
         }
 
@@ -149,9 +149,9 @@ namespace CourseWork_2course_1smstr
             if (button != null)
             {
 
-                int res;
-                int.TryParse(button.Name.Substring(4), out res);
-                this.Data.ChangeJewelInDocumentQuantity(this.activeDocumentId, res, 1, 1);
+                int jewelId;
+                int.TryParse(button.Name.Substring(4), out jewelId);
+                this.Data.ChangeJewelInDocumentQuantity(this.activeDocumentId, jewelId, 1, 1);
                 AddSelectedJewelsFromDocument(activeDocumentId);
             }
         }
@@ -162,9 +162,9 @@ namespace CourseWork_2course_1smstr
             if (button != null)
             {
 
-                int res;
-                int.TryParse(button.Name.Substring(4), out res);
-                this.Data.ChangeJewelInDocumentQuantity(this.activeDocumentId, res, -1, 1);
+                int jewelId;
+                int.TryParse(button.Name.Substring(4), out jewelId);
+                this.Data.ChangeJewelInDocumentQuantity(this.activeDocumentId, jewelId, -1, 1);
                 AddSelectedJewelsFromDocument(activeDocumentId);
             }
         }
@@ -175,9 +175,9 @@ namespace CourseWork_2course_1smstr
             if (button != null)
             {
 
-                int res;
-                int.TryParse(button.Name.Substring(1), out res);
-                this.Data.DeleteJewelFromDocument(this.activeDocumentId, res);
+                int jewelId;
+                int.TryParse(button.Name.Substring(1), out jewelId);
+                this.Data.DeleteJewelFromDocument(this.activeDocumentId, jewelId);
                 AddSelectedJewelsFromDocument(activeDocumentId);
             }
         }
