@@ -63,9 +63,7 @@ namespace CourseWork_2course_1smstr.EditingWindows
                 Jewel.Size = double.Parse(JewelSize.Text);
             }
             Jewel.Price = double.Parse(JewelPrice.Text);
-            ListBoxItem curCategory = (ListBoxItem)JewelCategories.SelectedItem;
-            int selecedItem = JewelCategories.SelectedIndex;
-            Jewel.Category_id = selecedItem + 1;
+            Jewel.Category_id = JewelCategories.SelectedIndex + 1;
             DialogResult = true;
         }
 
