@@ -47,7 +47,7 @@ namespace CourseWork_2course_1smstr.Reports
             sums = AddSpaces(sums, FindLargestStr(sums));
 
             
-            text += string.Format("Номер  Наименование" + Spaces(FindLargestStr(name)-12) + "  Цена   Количество  Сумма\n");
+            text += "Номер  Наименование" + Spaces(FindLargestStr(name)-12) + "  Цена   Количество  Сумма\n";
             for (int i = 0; i < data.Count; i++)
             {
                 text += string.Format("{0}     {1}  {2}  {3}           {4}\n", id[i], name[i], price[i], counts[i], sums[i]); 
