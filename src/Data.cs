@@ -628,7 +628,7 @@ namespace CourseWork_2course_1smstr
             using (DataContext dc = new DataContext())
             {
                 List<Jewel> productswithfilter = new List<Jewel>();
-                string sql = $"SELECT * FROM Jewels WHERE";
+                string sql = "SELECT * FROM Jewels WHERE";
                 List<object> parameters = new List<object>();
 
                 if (p1 != null && p1 != 0)
@@ -681,16 +681,16 @@ namespace CourseWork_2course_1smstr
                                                                     "Jewels.Price, " +
                                                                     "Jewels.Category_id, " +
                                                                 "SUM(Documents_jewels.Count) AS Sums " +
-                                                                    $"FROM Jewels, Documents_jewels " +
-                                                                    $"WHERE Jewels.Jewel_id = Documents_jewels.Jewel_id " +
-                                                                    $"GROUP BY Jewels.Jewel_id, " +
-                                                                             $"Jewels.Name, " +
-                                                                             $"Jewels.Articul, " +
-                                                                             $"Jewels.Weight, " +
-                                                                             $"Jewels.Size, " +
-                                                                             $"Jewels.Price, " +
-                                                                             $"Jewels.Category_id " +
-                                                                 $"ORDER BY Sums DESC").ToList();
+                                                                    "FROM Jewels, Documents_jewels " +
+                                                                    "WHERE Jewels.Jewel_id = Documents_jewels.Jewel_id " +
+                                                                    "GROUP BY Jewels.Jewel_id, " +
+                                                                             "Jewels.Name, " +
+                                                                             "Jewels.Articul, " +
+                                                                             "Jewels.Weight, " +
+                                                                             "Jewels.Size, " +
+                                                                             "Jewels.Price, " +
+                                                                             "Jewels.Category_id " +
+                                                                 "ORDER BY Sums DESC").ToList();
                 return list;
             }
         }

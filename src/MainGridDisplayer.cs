@@ -1852,7 +1852,7 @@ namespace CourseWork_2course_1smstr
                 this.DisplayData(Data.GetJewels("asc", "Номер"), "work");
                 MainWindow.workMode = WorkMode.JewelsWork;
 
-                this.MainWindow.CurrentWorkSpace.Content = $"Ювелирные изделия (добавление)";
+                this.MainWindow.CurrentWorkSpace.Content = "Ювелирные изделия (добавление)";
                 this.MainWindow.CurrentDocument.Content = $"Товары: Документ № {wasPressed}";
 
                 this.findComboBox.Items.Clear();
@@ -1882,7 +1882,7 @@ namespace CourseWork_2course_1smstr
             this.DisplayData(Data.GetJewels("asc", "Номер"), "work");
             MainWindow.workMode = WorkMode.JewelsWork;
 
-            this.MainWindow.CurrentWorkSpace.Content = $"Ювелирные изделия (добавление)";
+            this.MainWindow.CurrentWorkSpace.Content = "Ювелирные изделия (добавление)";
 
             this.findComboBox.Items.Clear();
             ListBoxItem search1 = new ListBoxItem();

@@ -263,7 +263,7 @@ namespace CourseWork_2course_1smstr
 						case 2:
 						{
 							MainGridDisplayer.DisplayData(Data.GetDocuments("продажа", "asc", "Номер"),
-								Data.SearchDocumentsByClient(SearchText.Text.ToString()));
+								Data.SearchDocumentsByClient(SearchText.Text));
 							break;
 						}
 					}
@@ -289,7 +289,7 @@ namespace CourseWork_2course_1smstr
 						}
 						case 2:
 						{
-							MainGridDisplayer.DisplayData(Data.SearchDocumentsByClient(SearchText.Text.ToString()));
+							MainGridDisplayer.DisplayData(Data.SearchDocumentsByClient(SearchText.Text));
 							break;
 						}
 					}
