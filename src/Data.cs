@@ -30,17 +30,14 @@ namespace CourseWork_2course_1smstr
             using (DataContext dc = new DataContext())
             {
                 Jewel j = new Jewel();
-                if (j != null)
-                {
-                    j.Name = name;
-                    j.Articul = articul;
-                    j.Weight = weight;
-                    j.Size = size;
-                    j.Price = price;
-                    j.Category_id = categoryId;
-                    dc.Jewels.Add(j);
-                    dc.SaveChanges();
-                }
+                j.Name = name;
+                j.Articul = articul;
+                j.Weight = weight;
+                j.Size = size;
+                j.Price = price;
+                j.Category_id = categoryId;
+                dc.Jewels.Add(j);
+                dc.SaveChanges();
             }
         }
         /// <summary>
@@ -627,7 +624,6 @@ namespace CourseWork_2course_1smstr
         {
             using (DataContext dc = new DataContext())
             {
-                List<Jewel> productswithfilter = new List<Jewel>();
                 string sql = "SELECT * FROM Jewels WHERE";
                 List<object> parameters = new List<object>();
 
