@@ -69,12 +69,12 @@ namespace CourseWork_2course_1smstr
             var html = GetPage(baseUrl);
             var htmlDoc = new HtmlDocument();
             htmlDoc.LoadHtml(html);
-            var imgNodes = htmlDoc.DocumentNode.SelectNodes("//*[@class='last']");
+            var lastPageNodes = htmlDoc.DocumentNode.SelectNodes("//*[@class='last']");
 
-            var resultQ = imgNodes.Last().InnerText;
+            var lastPage = lastPageNodes.Last().InnerText;
 
             var links = new List<string>();
-            links.AddRange(Enumerable.Range(0, Convert.ToInt32(resultQ) - 2).Select(el => string.Format("{0}/?page={1}", baseUrl, el)).ToList());
+            links.AddRange(Enumerable.Range(0, Convert.ToInt32(lastPage) - 2).Select(el => string.Format("{0}/?page={1}", baseUrl, el)).ToList());
 
             var urls2Parse = new List<string>();
 
@@ -95,30 +95,30 @@ namespace CourseWork_2course_1smstr
                 var size = htmlDoc.DocumentNode.SelectSingleNode("//*[@class='size__num']")?.InnerText ?? "";
                 var weight = FindText(html, "<span class=\"selected-weight\">", "</span>");
                 var price = FindText(prices[i], 0, "₴").Replace(" ", "");
-                string weightCompare = "";
+                string weightDigits = "";
                 for (var index = 0; index < weight.Length; index++)
                 {
                     if (Char.IsNumber(weight[index]) || weight[index] == '.' )
                     {
-                        weightCompare += weight[index].ToString();
+                        weightDigits += weight[index].ToString();
                     }
                 }
-                string sizeCompare = "";
+                string sizeDigits = "";
                 for (var j = 0; j < size.Length; j++)
                 {
                     if (Char.IsNumber(size[j]) || size[j] == '.')
                     {
-                        sizeCompare += size[j].ToString();
+                        sizeDigits += size[j].ToString();
                     }
 
                 }
                 Jewel item = new Jewel();
                 item.Name = name;
                 item.Articul = articul;
-                weightCompare = weightCompare.Replace(".", ",");
-                item.Weight = Double.Parse(weightCompare, RussianNumbers);
-                sizeCompare = sizeCompare.Replace(".", ",");
-                item.Size = sizeCompare == "" ? (double?)null : Double.Parse(sizeCompare, RussianNumbers);
+                weightDigits = weightDigits.Replace(".", ",");
+                item.Weight = Double.Parse(weightDigits, RussianNumbers);
+                sizeDigits = sizeDigits.Replace(".", ",");
+                item.Size = sizeDigits == "" ? (double?)null : Double.Parse(sizeDigits, RussianNumbers);
                 price = price.Replace(".",",");
                 item.Price = Double.Parse(price, RussianNumbers);
                 item.Category_id = 1;
