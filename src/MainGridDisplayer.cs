@@ -76,48 +76,48 @@ namespace CourseWork_2course_1smstr
 
             Label rowHeaderNumber = new Label();
             Label rowHeaderName = new Label();
-            Label rowHeaderAddress = new Label();
-            Label rowHeaderPhone = new Label();
-            Label rowHeaderStatus = new Label();
+            Label rowHeaderPrice = new Label();
+            Label rowHeaderCount = new Label();
+            Label rowHeaderSum = new Label();
             Label rowHeaderAction = new Label();
 
             rowHeaderNumber.Content = "№";
             rowHeaderName.Content = "Название";
-            rowHeaderAddress.Content = "Цена";
-            rowHeaderPhone.Content = "Количество";
-            rowHeaderStatus.Content = "Сумма";
+            rowHeaderPrice.Content = "Цена";
+            rowHeaderCount.Content = "Количество";
+            rowHeaderSum.Content = "Сумма";
             rowHeaderAction.Content = "";
             rowHeaderAction.HorizontalAlignment = HorizontalAlignment.Center;
 
             Grid.SetRow(rowHeaderNumber, 0);
             Grid.SetRow(rowHeaderName, 0);
-            Grid.SetRow(rowHeaderAddress, 0);
-            Grid.SetRow(rowHeaderPhone, 0);
-            Grid.SetRow(rowHeaderStatus, 0);
+            Grid.SetRow(rowHeaderPrice, 0);
+            Grid.SetRow(rowHeaderCount, 0);
+            Grid.SetRow(rowHeaderSum, 0);
             Grid.SetRow(rowHeaderAction, 0);
 
             Grid.SetColumn(rowHeaderNumber, 0);
             Grid.SetColumn(rowHeaderName, 1);
-            Grid.SetColumn(rowHeaderAddress, 2);
-            Grid.SetColumn(rowHeaderPhone, 3);
-            Grid.SetColumn(rowHeaderStatus, 4);
+            Grid.SetColumn(rowHeaderPrice, 2);
+            Grid.SetColumn(rowHeaderCount, 3);
+            Grid.SetColumn(rowHeaderSum, 4);
             Grid.SetColumn(rowHeaderAction, 5);
 
             headerGrid.Children.Add(rowHeaderNumber);
             headerGrid.Children.Add(rowHeaderName);
-            headerGrid.Children.Add(rowHeaderAddress);
-            headerGrid.Children.Add(rowHeaderPhone);
-            headerGrid.Children.Add(rowHeaderStatus);
+            headerGrid.Children.Add(rowHeaderPrice);
+            headerGrid.Children.Add(rowHeaderCount);
+            headerGrid.Children.Add(rowHeaderSum);
             headerGrid.Children.Add(rowHeaderAction);
 
             this.mainPanel.Children.Add(headerGrid);
 
-            foreach (var document in data)
+            foreach (var jewel in data)
             {
-                Grid clientGrid = new Grid();
-                clientGrid.Width = 1000;
-                clientGrid.Height = 30;
-                clientGrid.Margin = new Thickness(5);
+                Grid jewelGrid = new Grid();
+                jewelGrid.Width = 1000;
+                jewelGrid.Height = 30;
+                jewelGrid.Margin = new Thickness(5);
 
                 ColumnDefinition colClient1 = new ColumnDefinition();
                 colClient1.Width = new GridLength(1, GridUnitType.Star);
@@ -137,50 +137,50 @@ namespace CourseWork_2course_1smstr
                 RowDefinition rowClient = new RowDefinition();
                 rowClient.Height = new GridLength(1, GridUnitType.Star);
 
-                clientGrid.RowDefinitions.Add(rowClient);
-                clientGrid.ColumnDefinitions.Add(colClient1);
-                clientGrid.ColumnDefinitions.Add(colClient2);
-                clientGrid.ColumnDefinitions.Add(colClient3);
-                clientGrid.ColumnDefinitions.Add(colClient4);
-                clientGrid.ColumnDefinitions.Add(colClient5);
-                clientGrid.ColumnDefinitions.Add(colClient6);
-                clientGrid.ColumnDefinitions.Add(colClient7);
+                jewelGrid.RowDefinitions.Add(rowClient);
+                jewelGrid.ColumnDefinitions.Add(colClient1);
+                jewelGrid.ColumnDefinitions.Add(colClient2);
+                jewelGrid.ColumnDefinitions.Add(colClient3);
+                jewelGrid.ColumnDefinitions.Add(colClient4);
+                jewelGrid.ColumnDefinitions.Add(colClient5);
+                jewelGrid.ColumnDefinitions.Add(colClient6);
+                jewelGrid.ColumnDefinitions.Add(colClient7);
 
                 Label rowNumber = new Label();
                 Label rowName = new Label();
-                Label rowAddress = new Label();
-                Label rowPhone = new Label();
-                Label rowStatus = new Label();
+                Label rowPrice = new Label();
+                Label rowCount = new Label();
+                Label rowSum = new Label();
 
 
-                rowNumber.Content = document.Jewel_id;
-                rowName.Content = document.Name;
-                rowAddress.Content = document.Price;
-                rowPhone.Content = document.Counts;
-                float.TryParse(document.Price.ToString(), out float price);
-                rowStatus.Content = price * document.Counts;
+                rowNumber.Content = jewel.Jewel_id;
+                rowName.Content = jewel.Name;
+                rowPrice.Content = jewel.Price;
+                rowCount.Content = jewel.Counts;
+                float.TryParse(jewel.Price.ToString(), out float price);
+                rowSum.Content = price * jewel.Counts;
 
 
 
                 Grid.SetRow(rowNumber, 0);
                 Grid.SetRow(rowName, 0);
-                Grid.SetRow(rowAddress, 0);
-                Grid.SetRow(rowPhone, 0);
-                Grid.SetRow(rowStatus, 0);
+                Grid.SetRow(rowPrice, 0);
+                Grid.SetRow(rowCount, 0);
+                Grid.SetRow(rowSum, 0);
 
                 Grid.SetColumn(rowNumber, 0);
                 Grid.SetColumn(rowName, 1);
-                Grid.SetColumn(rowAddress, 2);
-                Grid.SetColumn(rowPhone, 3);
-                Grid.SetColumn(rowStatus, 4);
+                Grid.SetColumn(rowPrice, 2);
+                Grid.SetColumn(rowCount, 3);
+                Grid.SetColumn(rowSum, 4);
 
-                clientGrid.Children.Add(rowNumber);
-                clientGrid.Children.Add(rowName);
-                clientGrid.Children.Add(rowAddress);
-                clientGrid.Children.Add(rowPhone);
-                clientGrid.Children.Add(rowStatus);
+                jewelGrid.Children.Add(rowNumber);
+                jewelGrid.Children.Add(rowName);
+                jewelGrid.Children.Add(rowPrice);
+                jewelGrid.Children.Add(rowCount);
+                jewelGrid.Children.Add(rowSum);
 
-                this.mainPanel.Children.Add(clientGrid);
+                this.mainPanel.Children.Add(jewelGrid);
             }
         }
         public void DisplayStatisticsData(List<ClientWithJewel> data)
@@ -218,42 +218,42 @@ namespace CourseWork_2course_1smstr
             Label rowHeaderNumber = new Label();
             Label rowHeaderName = new Label();
             Label rowHeaderAddress = new Label();
-            Label rowHeaderPhone = new Label();
-            Label rowHeaderStatus = new Label();
+            Label rowHeaderJewel = new Label();
+            Label rowHeaderCount = new Label();
             Label rowHeaderAction = new Label();
 
             rowHeaderNumber.Content = "№";
             rowHeaderName.Content = "Имя клиента";
             rowHeaderAddress.Content = "Адрес";
-            rowHeaderPhone.Content = "Изделие";
-            rowHeaderStatus.Content = "Количество";
+            rowHeaderJewel.Content = "Изделие";
+            rowHeaderCount.Content = "Количество";
             rowHeaderAction.Content = "";
             rowHeaderAction.HorizontalAlignment = HorizontalAlignment.Center;
 
             Grid.SetRow(rowHeaderNumber, 0);
             Grid.SetRow(rowHeaderName, 0);
             Grid.SetRow(rowHeaderAddress, 0);
-            Grid.SetRow(rowHeaderPhone, 0);
-            Grid.SetRow(rowHeaderStatus, 0);
+            Grid.SetRow(rowHeaderJewel, 0);
+            Grid.SetRow(rowHeaderCount, 0);
             Grid.SetRow(rowHeaderAction, 0);
 
             Grid.SetColumn(rowHeaderNumber, 0);
             Grid.SetColumn(rowHeaderName, 1);
             Grid.SetColumn(rowHeaderAddress, 2);
-            Grid.SetColumn(rowHeaderPhone, 3);
-            Grid.SetColumn(rowHeaderStatus, 4);
+            Grid.SetColumn(rowHeaderJewel, 3);
+            Grid.SetColumn(rowHeaderCount, 4);
             Grid.SetColumn(rowHeaderAction, 5);
 
             headerGrid.Children.Add(rowHeaderNumber);
             headerGrid.Children.Add(rowHeaderName);
             headerGrid.Children.Add(rowHeaderAddress);
-            headerGrid.Children.Add(rowHeaderPhone);
-            headerGrid.Children.Add(rowHeaderStatus);
+            headerGrid.Children.Add(rowHeaderJewel);
+            headerGrid.Children.Add(rowHeaderCount);
             headerGrid.Children.Add(rowHeaderAction);
 
             this.mainPanel.Children.Add(headerGrid);
 
-            foreach (var document in data)
+            foreach (var client in data)
             {
                 Grid clientGrid = new Grid();
                 clientGrid.Width = 1000;
@@ -290,34 +290,34 @@ namespace CourseWork_2course_1smstr
                 Label rowNumber = new Label();
                 Label rowName = new Label();
                 Label rowAddress = new Label();
-                Label rowPhone = new Label();
-                Label rowStatus = new Label();
+                Label rowJewel = new Label();
+                Label rowCount = new Label();
 
 
-                rowNumber.Content = document.Client_id;
-                rowName.Content = document.Full_name;
-                rowAddress.Content = document.Adress;
-                rowPhone.Content = document.Name;
-                rowStatus.Content = document.Count;
+                rowNumber.Content = client.Client_id;
+                rowName.Content = client.Full_name;
+                rowAddress.Content = client.Adress;
+                rowJewel.Content = client.Name;
+                rowCount.Content = client.Count;
 
 
                 Grid.SetRow(rowNumber, 0);
                 Grid.SetRow(rowName, 0);
                 Grid.SetRow(rowAddress, 0);
-                Grid.SetRow(rowPhone, 0);
-                Grid.SetRow(rowStatus, 0);
+                Grid.SetRow(rowJewel, 0);
+                Grid.SetRow(rowCount, 0);
 
                 Grid.SetColumn(rowNumber, 0);
                 Grid.SetColumn(rowName, 1);
                 Grid.SetColumn(rowAddress, 2);
-                Grid.SetColumn(rowPhone, 3);
-                Grid.SetColumn(rowStatus, 4);
+                Grid.SetColumn(rowJewel, 3);
+                Grid.SetColumn(rowCount, 4);
 
                 clientGrid.Children.Add(rowNumber);
                 clientGrid.Children.Add(rowName);
                 clientGrid.Children.Add(rowAddress);
-                clientGrid.Children.Add(rowPhone);
-                clientGrid.Children.Add(rowStatus);
+                clientGrid.Children.Add(rowJewel);
+                clientGrid.Children.Add(rowCount);
 
                 this.mainPanel.Children.Add(clientGrid);
             }
@@ -356,14 +356,14 @@ namespace CourseWork_2course_1smstr
 
             Label rowHeaderNumber = new Label();
             Label rowHeaderName = new Label();
-            Label rowHeaderAddress = new Label();
+            Label rowHeaderCount = new Label();
             Label rowHeaderPhone = new Label();
             Label rowHeaderStatus = new Label();
             Label rowHeaderAction = new Label();
 
             rowHeaderNumber.Content = "№";
             rowHeaderName.Content = "Категория";
-            rowHeaderAddress.Content = "Количество";
+            rowHeaderCount.Content = "Количество";
             rowHeaderPhone.Content = "";
             rowHeaderStatus.Content = "";
             rowHeaderAction.Content = "";
@@ -371,33 +371,33 @@ namespace CourseWork_2course_1smstr
 
             Grid.SetRow(rowHeaderNumber, 0);
             Grid.SetRow(rowHeaderName, 0);
-            Grid.SetRow(rowHeaderAddress, 0);
+            Grid.SetRow(rowHeaderCount, 0);
             Grid.SetRow(rowHeaderPhone, 0);
             Grid.SetRow(rowHeaderStatus, 0);
             Grid.SetRow(rowHeaderAction, 0);
 
             Grid.SetColumn(rowHeaderNumber, 0);
             Grid.SetColumn(rowHeaderName, 1);
-            Grid.SetColumn(rowHeaderAddress, 2);
+            Grid.SetColumn(rowHeaderCount, 2);
             Grid.SetColumn(rowHeaderPhone, 3);
             Grid.SetColumn(rowHeaderStatus, 4);
             Grid.SetColumn(rowHeaderAction, 5);
 
             headerGrid.Children.Add(rowHeaderNumber);
             headerGrid.Children.Add(rowHeaderName);
-            headerGrid.Children.Add(rowHeaderAddress);
+            headerGrid.Children.Add(rowHeaderCount);
             headerGrid.Children.Add(rowHeaderPhone);
             headerGrid.Children.Add(rowHeaderStatus);
             headerGrid.Children.Add(rowHeaderAction);
 
             this.mainPanel.Children.Add(headerGrid);
 
-            foreach (var document in data)
+            foreach (var category in data)
             {
-                Grid clientGrid = new Grid();
-                clientGrid.Width = 1000;
-                clientGrid.Height = 30;
-                clientGrid.Margin = new Thickness(5);
+                Grid categoryGrid = new Grid();
+                categoryGrid.Width = 1000;
+                categoryGrid.Height = 30;
+                categoryGrid.Margin = new Thickness(5);
 
                 ColumnDefinition colClient1 = new ColumnDefinition();
                 colClient1.Width = new GridLength(1, GridUnitType.Star);
@@ -417,47 +417,47 @@ namespace CourseWork_2course_1smstr
                 RowDefinition rowClient = new RowDefinition();
                 rowClient.Height = new GridLength(1, GridUnitType.Star);
 
-                clientGrid.RowDefinitions.Add(rowClient);
-                clientGrid.ColumnDefinitions.Add(colClient1);
-                clientGrid.ColumnDefinitions.Add(colClient2);
-                clientGrid.ColumnDefinitions.Add(colClient3);
-                clientGrid.ColumnDefinitions.Add(colClient4);
-                clientGrid.ColumnDefinitions.Add(colClient5);
-                clientGrid.ColumnDefinitions.Add(colClient6);
-                clientGrid.ColumnDefinitions.Add(colClient7);
+                categoryGrid.RowDefinitions.Add(rowClient);
+                categoryGrid.ColumnDefinitions.Add(colClient1);
+                categoryGrid.ColumnDefinitions.Add(colClient2);
+                categoryGrid.ColumnDefinitions.Add(colClient3);
+                categoryGrid.ColumnDefinitions.Add(colClient4);
+                categoryGrid.ColumnDefinitions.Add(colClient5);
+                categoryGrid.ColumnDefinitions.Add(colClient6);
+                categoryGrid.ColumnDefinitions.Add(colClient7);
 
                 Label rowNumber = new Label();
                 Label rowName = new Label();
-                Label rowAddress = new Label();
+                Label rowCount = new Label();
                 Label rowPhone = new Label();
                 Label rowStatus = new Label();
                 
 
-                rowNumber.Content = document.Category_id;
-                rowName.Content = document.Name;
-                rowAddress.Content = document.Count;
+                rowNumber.Content = category.Category_id;
+                rowName.Content = category.Name;
+                rowCount.Content = category.Count;
                 
 
 
                 Grid.SetRow(rowNumber, 0);
                 Grid.SetRow(rowName, 0);
-                Grid.SetRow(rowAddress, 0);
+                Grid.SetRow(rowCount, 0);
                 Grid.SetRow(rowPhone, 0);
                 Grid.SetRow(rowStatus, 0);
 
                 Grid.SetColumn(rowNumber, 0);
                 Grid.SetColumn(rowName, 1);
-                Grid.SetColumn(rowAddress, 2);
+                Grid.SetColumn(rowCount, 2);
                 Grid.SetColumn(rowPhone, 3);
                 Grid.SetColumn(rowStatus, 4);
 
-                clientGrid.Children.Add(rowNumber);
-                clientGrid.Children.Add(rowName);
-                clientGrid.Children.Add(rowAddress);
-                clientGrid.Children.Add(rowPhone);
-                clientGrid.Children.Add(rowStatus);
+                categoryGrid.Children.Add(rowNumber);
+                categoryGrid.Children.Add(rowName);
+                categoryGrid.Children.Add(rowCount);
+                categoryGrid.Children.Add(rowPhone);
+                categoryGrid.Children.Add(rowStatus);
 
-                this.mainPanel.Children.Add(clientGrid);
+                this.mainPanel.Children.Add(categoryGrid);
             }
         }
         public void DisplayStatisticsData(List<ClientsWithSums> data)
@@ -496,14 +496,14 @@ namespace CourseWork_2course_1smstr
             Label rowHeaderName = new Label();
             Label rowHeaderAddress = new Label();
             Label rowHeaderPhone = new Label();
-            Label rowHeaderStatus = new Label();
+            Label rowHeaderSum = new Label();
             Label rowHeaderAction = new Label();
 
             rowHeaderNumber.Content = "№";
             rowHeaderName.Content = "Имя клиента";
             rowHeaderAddress.Content = "Адрес";
             rowHeaderPhone.Content = "Номер телефона";
-            rowHeaderStatus.Content = "Сумма";
+            rowHeaderSum.Content = "Сумма";
             rowHeaderAction.Content = "";
             rowHeaderAction.HorizontalAlignment = HorizontalAlignment.Center;
 
@@ -511,26 +511,26 @@ namespace CourseWork_2course_1smstr
             Grid.SetRow(rowHeaderName, 0);
             Grid.SetRow(rowHeaderAddress, 0);
             Grid.SetRow(rowHeaderPhone, 0);
-            Grid.SetRow(rowHeaderStatus, 0);
+            Grid.SetRow(rowHeaderSum, 0);
             Grid.SetRow(rowHeaderAction, 0);
 
             Grid.SetColumn(rowHeaderNumber, 0);
             Grid.SetColumn(rowHeaderName, 1);
             Grid.SetColumn(rowHeaderAddress, 2);
             Grid.SetColumn(rowHeaderPhone, 3);
-            Grid.SetColumn(rowHeaderStatus, 4);
+            Grid.SetColumn(rowHeaderSum, 4);
             Grid.SetColumn(rowHeaderAction, 5);
 
             headerGrid.Children.Add(rowHeaderNumber);
             headerGrid.Children.Add(rowHeaderName);
             headerGrid.Children.Add(rowHeaderAddress);
             headerGrid.Children.Add(rowHeaderPhone);
-            headerGrid.Children.Add(rowHeaderStatus);
+            headerGrid.Children.Add(rowHeaderSum);
             headerGrid.Children.Add(rowHeaderAction);
 
             this.mainPanel.Children.Add(headerGrid);
 
-            foreach (var document in data)
+            foreach (var client in data)
             {
                 Grid clientGrid = new Grid();
                 clientGrid.Width = 1000;
@@ -568,33 +568,33 @@ namespace CourseWork_2course_1smstr
                 Label rowName = new Label();
                 Label rowAddress = new Label();
                 Label rowPhone = new Label();
-                Label rowStatus = new Label();
+                Label rowSum = new Label();
 
 
-                rowNumber.Content = document.Client_id;
-                rowName.Content = document.Full_name;
-                rowAddress.Content = document.Adress;
-                rowPhone.Content = document.Phone_number;
-                rowStatus.Content = document.Sum;
+                rowNumber.Content = client.Client_id;
+                rowName.Content = client.Full_name;
+                rowAddress.Content = client.Adress;
+                rowPhone.Content = client.Phone_number;
+                rowSum.Content = client.Sum;
 
 
                 Grid.SetRow(rowNumber, 0);
                 Grid.SetRow(rowName, 0);
                 Grid.SetRow(rowAddress, 0);
                 Grid.SetRow(rowPhone, 0);
-                Grid.SetRow(rowStatus, 0);
+                Grid.SetRow(rowSum, 0);
 
                 Grid.SetColumn(rowNumber, 0);
                 Grid.SetColumn(rowName, 1);
                 Grid.SetColumn(rowAddress, 2);
                 Grid.SetColumn(rowPhone, 3);
-                Grid.SetColumn(rowStatus, 4);
+                Grid.SetColumn(rowSum, 4);
 
                 clientGrid.Children.Add(rowNumber);
                 clientGrid.Children.Add(rowName);
                 clientGrid.Children.Add(rowAddress);
                 clientGrid.Children.Add(rowPhone);
-                clientGrid.Children.Add(rowStatus);
+                clientGrid.Children.Add(rowSum);
 
                 this.mainPanel.Children.Add(clientGrid);
             }
@@ -633,48 +633,48 @@ namespace CourseWork_2course_1smstr
 
             Label rowHeaderNumber = new Label();
             Label rowHeaderName = new Label();
-            Label rowHeaderAddress = new Label();
-            Label rowHeaderPhone = new Label();
-            Label rowHeaderStatus = new Label();
+            Label rowHeaderWeight = new Label();
+            Label rowHeaderSize = new Label();
+            Label rowHeaderPrice = new Label();
             Label rowHeaderAction = new Label();
 
             rowHeaderNumber.Content = "№";
             rowHeaderName.Content = "Название";
-            rowHeaderAddress.Content = "Вес";
-            rowHeaderPhone.Content = "Размер";
-            rowHeaderStatus.Content = "Цена";
+            rowHeaderWeight.Content = "Вес";
+            rowHeaderSize.Content = "Размер";
+            rowHeaderPrice.Content = "Цена";
             rowHeaderAction.Content = "";
             rowHeaderAction.HorizontalAlignment = HorizontalAlignment.Center;
 
             Grid.SetRow(rowHeaderNumber, 0);
             Grid.SetRow(rowHeaderName, 0);
-            Grid.SetRow(rowHeaderAddress, 0);
-            Grid.SetRow(rowHeaderPhone, 0);
-            Grid.SetRow(rowHeaderStatus, 0);
+            Grid.SetRow(rowHeaderWeight, 0);
+            Grid.SetRow(rowHeaderSize, 0);
+            Grid.SetRow(rowHeaderPrice, 0);
             Grid.SetRow(rowHeaderAction, 0);
 
             Grid.SetColumn(rowHeaderNumber, 0);
             Grid.SetColumn(rowHeaderName, 1);
-            Grid.SetColumn(rowHeaderAddress, 2);
-            Grid.SetColumn(rowHeaderPhone, 3);
-            Grid.SetColumn(rowHeaderStatus, 4);
+            Grid.SetColumn(rowHeaderWeight, 2);
+            Grid.SetColumn(rowHeaderSize, 3);
+            Grid.SetColumn(rowHeaderPrice, 4);
             Grid.SetColumn(rowHeaderAction, 5);
 
             headerGrid.Children.Add(rowHeaderNumber);
             headerGrid.Children.Add(rowHeaderName);
-            headerGrid.Children.Add(rowHeaderAddress);
-            headerGrid.Children.Add(rowHeaderPhone);
-            headerGrid.Children.Add(rowHeaderStatus);
+            headerGrid.Children.Add(rowHeaderWeight);
+            headerGrid.Children.Add(rowHeaderSize);
+            headerGrid.Children.Add(rowHeaderPrice);
             headerGrid.Children.Add(rowHeaderAction);
 
             this.mainPanel.Children.Add(headerGrid);
 
-            foreach (var document in data)
+            foreach (var jewel in data)
             {
-                Grid clientGrid = new Grid();
-                clientGrid.Width = 1000;
-                clientGrid.Height = 30;
-                clientGrid.Margin = new Thickness(5);
+                Grid jewelGrid = new Grid();
+                jewelGrid.Width = 1000;
+                jewelGrid.Height = 30;
+                jewelGrid.Margin = new Thickness(5);
 
                 ColumnDefinition colClient1 = new ColumnDefinition();
                 colClient1.Width = new GridLength(1, GridUnitType.Star);
@@ -694,48 +694,48 @@ namespace CourseWork_2course_1smstr
                 RowDefinition rowClient = new RowDefinition();
                 rowClient.Height = new GridLength(1, GridUnitType.Star);
 
-                clientGrid.RowDefinitions.Add(rowClient);
-                clientGrid.ColumnDefinitions.Add(colClient1);
-                clientGrid.ColumnDefinitions.Add(colClient2);
-                clientGrid.ColumnDefinitions.Add(colClient3);
-                clientGrid.ColumnDefinitions.Add(colClient4);
-                clientGrid.ColumnDefinitions.Add(colClient5);
-                clientGrid.ColumnDefinitions.Add(colClient6);
-                clientGrid.ColumnDefinitions.Add(colClient7);
+                jewelGrid.RowDefinitions.Add(rowClient);
+                jewelGrid.ColumnDefinitions.Add(colClient1);
+                jewelGrid.ColumnDefinitions.Add(colClient2);
+                jewelGrid.ColumnDefinitions.Add(colClient3);
+                jewelGrid.ColumnDefinitions.Add(colClient4);
+                jewelGrid.ColumnDefinitions.Add(colClient5);
+                jewelGrid.ColumnDefinitions.Add(colClient6);
+                jewelGrid.ColumnDefinitions.Add(colClient7);
 
                 Label rowNumber = new Label();
                 Label rowName = new Label();
-                Label rowAddress = new Label();
-                Label rowPhone = new Label();
-                Label rowStatus = new Label();
+                Label rowWeight = new Label();
+                Label rowSize = new Label();
+                Label rowPrice = new Label();
 
 
-                rowNumber.Content = document.Jewel_id;
-                rowName.Content = document.Name;
-                rowAddress.Content = document.Weight;
-                rowPhone.Content = document.Size;
-                rowStatus.Content = document.Price;
+                rowNumber.Content = jewel.Jewel_id;
+                rowName.Content = jewel.Name;
+                rowWeight.Content = jewel.Weight;
+                rowSize.Content = jewel.Size;
+                rowPrice.Content = jewel.Price;
 
 
                 Grid.SetRow(rowNumber, 0);
                 Grid.SetRow(rowName, 0);
-                Grid.SetRow(rowAddress, 0);
-                Grid.SetRow(rowPhone, 0);
-                Grid.SetRow(rowStatus, 0);
+                Grid.SetRow(rowWeight, 0);
+                Grid.SetRow(rowSize, 0);
+                Grid.SetRow(rowPrice, 0);
 
                 Grid.SetColumn(rowNumber, 0);
                 Grid.SetColumn(rowName, 1);
-                Grid.SetColumn(rowAddress, 2);
-                Grid.SetColumn(rowPhone, 3);
-                Grid.SetColumn(rowStatus, 4);
+                Grid.SetColumn(rowWeight, 2);
+                Grid.SetColumn(rowSize, 3);
+                Grid.SetColumn(rowPrice, 4);
 
-                clientGrid.Children.Add(rowNumber);
-                clientGrid.Children.Add(rowName);
-                clientGrid.Children.Add(rowAddress);
-                clientGrid.Children.Add(rowPhone);
-                clientGrid.Children.Add(rowStatus);
+                jewelGrid.Children.Add(rowNumber);
+                jewelGrid.Children.Add(rowName);
+                jewelGrid.Children.Add(rowWeight);
+                jewelGrid.Children.Add(rowSize);
+                jewelGrid.Children.Add(rowPrice);
 
-                this.mainPanel.Children.Add(clientGrid);
+                this.mainPanel.Children.Add(jewelGrid);
             }
         }
         public void DisplayData(List<Client> data)
@@ -808,7 +808,7 @@ namespace CourseWork_2course_1smstr
 
             this.mainPanel.Children.Add(headerGrid);
 
-            foreach (var document in data)
+            foreach (var client in data)
             {
                 Grid clientGrid = new Grid();
                 clientGrid.Width = 1000;
@@ -849,20 +849,20 @@ namespace CourseWork_2course_1smstr
                 Label rowStatus = new Label();
 
 
-                rowNumber.Content = document.Client_id;
-                rowName.Content = document.Full_name;
-                rowAddress.Content = document.Adress;
-                rowPhone.Content = document.Phone_number;
-                rowStatus.Content = document.Status;
+                rowNumber.Content = client.Client_id;
+                rowName.Content = client.Full_name;
+                rowAddress.Content = client.Adress;
+                rowPhone.Content = client.Phone_number;
+                rowStatus.Content = client.Status;
 
                 Button changeClientButton = new Button();
                 changeClientButton.Content = "Изменить";
-                changeClientButton.Name = "c1" + document.Client_id.ToString();
+                changeClientButton.Name = "c1" + client.Client_id.ToString();
                 changeClientButton.Click += ChangeItemBtn_Click;
 
                 Button deleteClientButton = new Button();
                 deleteClientButton.Content = "Удалить";
-                deleteClientButton.Name = "c2" + document.Client_id.ToString();
+                deleteClientButton.Name = "c2" + client.Client_id.ToString();
 
                 deleteClientButton.Click += DeleteItemBtn_Click;
 
@@ -964,13 +964,13 @@ namespace CourseWork_2course_1smstr
 
             this.mainPanel.Children.Add(headerGrid);
 
-            foreach (var document in data)
+            foreach (var client in data)
             {
                 bool isInSearchedList = false;
 
-                foreach (var searchedDocument in searchedData)
+                foreach (var searchedClient in searchedData)
                 {
-                    if (document.Client_id == searchedDocument.Client_id)
+                    if (client.Client_id == searchedClient.Client_id)
                     {
                         isInSearchedList = true;
                     }
@@ -1019,20 +1019,20 @@ namespace CourseWork_2course_1smstr
                 Label rowStatus = new Label();
 
 
-                rowNumber.Content = document.Client_id;
-                rowName.Content = document.Full_name;
-                rowAddress.Content = document.Adress;
-                rowPhone.Content = document.Phone_number;
-                rowStatus.Content = document.Status;
+                rowNumber.Content = client.Client_id;
+                rowName.Content = client.Full_name;
+                rowAddress.Content = client.Adress;
+                rowPhone.Content = client.Phone_number;
+                rowStatus.Content = client.Status;
 
                 Button changeClientButton = new Button();
                 changeClientButton.Content = "Изменить";
-                changeClientButton.Name = "c1" + document.Client_id.ToString();
+                changeClientButton.Name = "c1" + client.Client_id.ToString();
                 changeClientButton.Click += ChangeItemBtn_Click;
 
                 Button deleteClientButton = new Button();
                 deleteClientButton.Content = "Удалить";
-                deleteClientButton.Name = "c2" + document.Client_id.ToString();
+                deleteClientButton.Name = "c2" + client.Client_id.ToString();
 
                 deleteClientButton.Click += DeleteItemBtn_Click;
 
@@ -1458,7 +1458,7 @@ namespace CourseWork_2course_1smstr
 
             this.mainPanel.Children.Add(headerGrid);
 
-            foreach (var document in data)
+            foreach (var jewel in data)
             {
                 Grid jewelGrid = new Grid();
                 jewelGrid.Width = 1000;
@@ -1499,15 +1499,15 @@ namespace CourseWork_2course_1smstr
                 Label rowSize = new Label();
                 Label rowPrice = new Label();
 
-                rowNumber.Content = document.Jewel_id;
-                rowName.Content = document.Name;
-                rowWeight.Content = document.Weight;
-                rowSize.Content = document.Size;
-                rowPrice.Content = document.Price + " UAH";
+                rowNumber.Content = jewel.Jewel_id;
+                rowName.Content = jewel.Name;
+                rowWeight.Content = jewel.Weight;
+                rowSize.Content = jewel.Size;
+                rowPrice.Content = jewel.Price + " UAH";
 
                 Button addToSelectedJewelsButton = new Button();
                 addToSelectedJewelsButton.Content = "Добавить";
-                addToSelectedJewelsButton.Name = "b" + document.Jewel_id.ToString();
+                addToSelectedJewelsButton.Name = "b" + jewel.Jewel_id.ToString();
                 addToSelectedJewelsButton.Click += AddToSelectedJewels;
                 if (workMode == "editing")
                 {
@@ -1518,12 +1518,12 @@ namespace CourseWork_2course_1smstr
 
                 Button changeJewelButton = new Button();
                 changeJewelButton.Content = "Изменить";
-                changeJewelButton.Name = "j1" + document.Jewel_id.ToString();
+                changeJewelButton.Name = "j1" + jewel.Jewel_id.ToString();
                 changeJewelButton.Click += ChangeItemBtn_Click;
 
                 Button deleteJewelButton = new Button();
                 deleteJewelButton.Content = "Удалить";
-                deleteJewelButton.Name = "j2" + document.Jewel_id.ToString();
+                deleteJewelButton.Name = "j2" + jewel.Jewel_id.ToString();
                 deleteJewelButton.Click += DeleteItemBtn_Click;
 
                 if (workMode == "work")
@@ -1637,13 +1637,13 @@ namespace CourseWork_2course_1smstr
 
             this.mainPanel.Children.Add(headerGrid);
 
-            foreach (var document in data)
+            foreach (var jewel in data)
             {
                 bool isInSearchedList = false;
 
-                foreach (var searchedDocument in searchedData)
+                foreach (var searchedJewel in searchedData)
                 {
-                    if (document.Jewel_id == searchedDocument.Jewel_id)
+                    if (jewel.Jewel_id == searchedJewel.Jewel_id)
                     {
                         isInSearchedList = true;
                     }
@@ -1694,15 +1694,15 @@ namespace CourseWork_2course_1smstr
                 Label rowSize = new Label();
                 Label rowPrice = new Label();
 
-                rowNumber.Content = document.Jewel_id;
-                rowName.Content = document.Name;
-                rowWeight.Content = document.Weight;
-                rowSize.Content = document.Size;
-                rowPrice.Content = document.Price + " UAH";
+                rowNumber.Content = jewel.Jewel_id;
+                rowName.Content = jewel.Name;
+                rowWeight.Content = jewel.Weight;
+                rowSize.Content = jewel.Size;
+                rowPrice.Content = jewel.Price + " UAH";
 
                 Button addToSelectedJewelsButton = new Button();
                 addToSelectedJewelsButton.Content = "Добавить";
-                addToSelectedJewelsButton.Name = "b" + document.Jewel_id.ToString();
+                addToSelectedJewelsButton.Name = "b" + jewel.Jewel_id.ToString();
                 addToSelectedJewelsButton.Click += AddToSelectedJewels;
                 if (workMode == "editing")
                 {
@@ -1713,12 +1713,12 @@ namespace CourseWork_2course_1smstr
 
                 Button changeJewelButton = new Button();
                 changeJewelButton.Content = "Изменить";
-                changeJewelButton.Name = "j1" + document.Jewel_id.ToString();
+                changeJewelButton.Name = "j1" + jewel.Jewel_id.ToString();
                 changeJewelButton.Click += ChangeItemBtn_Click;
 
                 Button deleteJewelButton = new Button();
                 deleteJewelButton.Content = "Удалить";
-                deleteJewelButton.Name = "j2" + document.Jewel_id.ToString();
+                deleteJewelButton.Name = "j2" + jewel.Jewel_id.ToString();
                 deleteJewelButton.Click += DeleteItemBtn_Click;
 
                 if (workMode == "work")
