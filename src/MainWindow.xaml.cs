@@ -123,9 +123,9 @@ namespace CourseWork_2course_1smstr
 						document = dialog.Document;
 						Data.CreateDocument(document.Type, document.Date, document.Client_id);
 					}
-					var jewelComboBoxItem = (ListBoxItem)SortFieldCB.SelectedItem;
+					var comboBoxItem = (ListBoxItem)SortFieldCB.SelectedItem;
 					MainGridDisplayer.DisplayData(Data.GetDocuments(document.Type ?? (workMode == WorkMode.Buy ? "закупка" : "продажа"), 
-						sortType,jewelComboBoxItem.Content.ToString()));
+						sortType,comboBoxItem.Content.ToString()));
 					break;
 				}
 				case WorkMode.Clients:
@@ -137,8 +137,8 @@ namespace CourseWork_2course_1smstr
 						client = dialog.Client;
 						Data.CreateClient(client.Full_name, client.Adress, client.Phone_number, client.Status);
 					}
-					var jewelComboBoxItem = (ListBoxItem)SortFieldCB.SelectedItem;
-					MainGridDisplayer.DisplayData(Data.GetClients(sortType, jewelComboBoxItem.Content.ToString()));
+					var comboBoxItem = (ListBoxItem)SortFieldCB.SelectedItem;
+					MainGridDisplayer.DisplayData(Data.GetClients(sortType, comboBoxItem.Content.ToString()));
 					break;
 				}
 				case WorkMode.Jewels:
@@ -151,8 +151,8 @@ namespace CourseWork_2course_1smstr
 						Data.CreateJewel(jewel.Name, jewel.Articul, jewel.Weight, jewel.Size, jewel.Price,
 							jewel.Category_id.Value);
 					}
-					var jewelComboBoxItem = (ListBoxItem)SortFieldCB.SelectedItem;
-					MainGridDisplayer.DisplayData(Data.GetJewels(sortType, jewelComboBoxItem.Content.ToString()),"editing");
+					var comboBoxItem = (ListBoxItem)SortFieldCB.SelectedItem;
+					MainGridDisplayer.DisplayData(Data.GetJewels(sortType, comboBoxItem.Content.ToString()),"editing");
 					break;
 				}
 			}
