@@ -1845,15 +1845,15 @@ namespace CourseWork_2course_1smstr
         {
             if (sender is Button wasClicked)
             {
-                string wasPressed = wasClicked.Name.Substring(1);
-                int.TryParse(wasPressed, out int id);
+                string documentId = wasClicked.Name.Substring(1);
+                int.TryParse(documentId, out int id);
 
                 secondaryGridDisplayer.AddSelectedJewelsFromDocument(id);
                 this.DisplayData(Data.GetJewels("asc", "Номер"), "work");
                 MainWindow.workMode = WorkMode.JewelsWork;
 
                 this.MainWindow.CurrentWorkSpace.Content = "Ювелирные изделия (добавление)";
-                this.MainWindow.CurrentDocument.Content = $"Товары: Документ № {wasPressed}";
+                this.MainWindow.CurrentDocument.Content = $"Товары: Документ № {documentId}";
 
                 this.findComboBox.Items.Clear();
                 ListBoxItem search1 = new ListBoxItem();

@@ -79,19 +79,19 @@ namespace CourseWork_2course_1smstr.Reports
             List<string> returnStr = new List<string>();
             foreach(string str in strs)
             {
-                string spaces = "";
+                string padded = "";
                 for(int i=0;i<str.Length;i++)
                 {
-                    spaces += str[i].ToString();
+                    padded += str[i].ToString();
                 }
                 if(str.Length<maxSize)
                 {
                     for(int i=str.Length;i<maxSize;i++)
                     {
-                        spaces += " ";
+                        padded += " ";
                     }
                 }
-                returnStr.Add(spaces);
+                returnStr.Add(padded);
             }
             return returnStr;
         }
