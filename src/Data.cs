@@ -474,14 +474,14 @@ namespace CourseWork_2course_1smstr
         /// Поиск по документу по его идентификатору
         /// </summary>
         /// <param name="id">Идентификатор документа</param>
-        /// <param name="type">Сортировка</param>
+        /// <param name="sortType">Сортировка</param>
         /// <returns>Возвращает список документов по его идентификатору</returns>
-        public List<Document> SearchDocumentsById(int id, string type)
+        public List<Document> SearchDocumentsById(int id, string sortType)
         {
             using (DataContext dc = new DataContext())
             {
                 List<Document> orders = new List<Document>();
-                switch (type)
+                switch (sortType)
                 {
                     case "asc":
                         orders = dc.Documents.Include("Client").Where(d => d.Document_id == id).OrderBy(d => d.Client_id).ToList();
